@@ -6,7 +6,7 @@ namespace OverlayingAndClickThroughWindows
     /// GetInstance creates the object on the first call and returns the same one afterwards. Values
     /// live only in memory. MainWindow copies its settings here before saving.
     /// </summary>
-    public class AppLocalCurrentContext
+    public partial class AppLocalCurrentContext
     {
         //In this class we hold a single instance of itself and all the current states of the APP, basically it th memory of the app for the current session
 

@@ -6,7 +6,7 @@ namespace OverlayingAndClickThroughWindows
     /// Shared texts and setting keys. Every member is public static and not readonly, so any code
     /// can reassign them at run time.
     /// </summary>
-    public class AppLocalDefs
+    public partial class AppLocalDefs
     {
         /// <summary>
         /// The last line must stay exactly "MAKE THIS MESSAGE DISAPPEAR!". Help removes it with an
@@ -21,13 +21,5 @@ namespace OverlayingAndClickThroughWindows
         public static string TEXT_ON_PATH_TEXT_WHEN_NO_REGISTERED = "Overlaying Shaped And Clickthrough Windows! Please register the application!";
         public static string TEXT_ON_PATH_TEXT_WHEN_REGISTERED = "Overlaying Shaped And Clickthrough Windows! Thank You!";
 
-        /// <summary>
-        /// The quoted string, not the field name, is the setting key, so editing a value changes
-        /// the key itself.
-        /// </summary>
-        public static string APPLICATION_SETTINGS_NEW_POINT_OPACITY = "NEW_POINT_OPACITY";
-        public static string APPLICATION_SETTINGS_NEW_HAND_IMAGE = "NEW_HAND_IMAGE";
-        public static string APPLICATION_SETTINGS_SHOW_IMAGE_WHEN_ADDING_NEW_SHAPE = "SHOW_IMAGE_WHEN_ADDING_NEW_SHAPE";
-        public static string APPLICATION_SETTINGS_ANGLE_TO_ROTATE_BY = "ANGLE_TO_ROTATE_BY";
     }
 }
