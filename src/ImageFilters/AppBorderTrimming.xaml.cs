@@ -5,7 +5,6 @@ namespace ImageFilters
 	using System.ComponentModel;
 	using System.Diagnostics;
 	using System.Drawing;
-	using System.Drawing.Imaging;
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Documents;
