@@ -33,6 +33,8 @@ namespace ImageFilters
             // window closes.
             this.Owner = parentWindow;
 
+            selectedColor = System.Drawing.Color.FromArgb(255, 255, 255, 255);
+
             // The picker is built in code and placed below the radius slider.
             dialogColorPicker = new ColorPicker();
             dialogColorPicker.ColorMode = ColorMode.ColorCanvas;

@@ -1119,7 +1119,7 @@ namespace OverlayingAndClickThroughWindows
                 // parentForm must be set before any control is added. The raw NewPointOpacity is
                 // kept in SavedOpacity, and the control's opacity is that value divided by 100.
                 uc.SavedOpacity = parentForm.NewPointOpacity;
-                uc.Opacity = parentForm.NewPointOpacity / 100;
+                uc.Opacity = parentForm.NewPointOpacity / 100d;
 
                 // The handlers are wired before the control enters the canvas. Their removal is
                 // matched in DeleteTheseUCDraggables and CallCommand("DELETE").

@@ -97,7 +97,7 @@ namespace OverlayingAndClickThroughWindows
 
                 // These are the defaults used when the settings file is missing or has no hand
                 // image entry.
-                this.newHandImageFromSettings = "index-finger-top-left.png";
+                this.newHandImageFromSettings = "hand1.png";
                 this.newHandImage = "img/index-finger-top-left.png";
 
                 string filePath = AppObjectsAndFunctions.AppPrimaryCurrentContext.GetInstance().WorkingFolder;
@@ -660,6 +660,7 @@ namespace OverlayingAndClickThroughWindows
                 // constructor reads back.
                 AppLocalCurrentContext.GetInstance().NewHandImage = this.newHandImageFromSettings;
                 AppLocalCurrentContext.GetInstance().ShowImageWhenAddingShape = this.showImageAutomaticallyWhenAddingNewShape;
+                AppLocalCurrentContext.GetInstance().AngleRotateBy = AppCurrentContext.GetInstance().RotateImageBy;
 
                 AppSettingsOperations appSettingsOperations = new AppSettingsOperations();
                 appSettingsOperations.SaveApplicationSettings();
@@ -881,6 +882,7 @@ namespace OverlayingAndClickThroughWindows
 
         public void Call_Window_KeyUp(Object sender, System.Windows.Input.KeyEventArgs e)
         {
+            Window_KeyUp(sender, e);
         }
 
         /// <summary>

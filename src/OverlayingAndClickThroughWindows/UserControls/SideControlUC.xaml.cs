@@ -319,7 +319,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                 slider1.Value = sideControlOfParent.slider1.Value;
                 slider1_ValueChanged(null, null);
                 slider2.Value = sideControlOfParent.slider2.Value;
-                slider1_ValueChanged(null, null);
+                slider2_ValueChanged(null, null);
                 chkWindowCanBeDragged.IsChecked = sideControlOfParent.chkWindowCanBeDragged.IsChecked;
                 chkWindowCanBeRotated.IsChecked = sideControlOfParent.chkWindowCanBeRotated.IsChecked;
                 chkWindowShowsUpInTaskbar.IsChecked = sideControlOfParent.chkWindowShowsUpInTaskbar.IsChecked;

@@ -238,7 +238,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                 // NewPointOpacity is treated as a percentage. SavedOpacity keeps it as is, while
                 // Opacity gets it divided by 100.
                 newControl.SavedOpacity = parentForm.NewPointOpacity;
-                newControl.Opacity = parentForm.NewPointOpacity / 100;
+                newControl.Opacity = parentForm.NewPointOpacity / 100d;
                 newControl.ControlMovedEvent += new EventHandler<EventArgs>(OnControlMoved);
 
                 newControl.ControlDeletedEvent += new System.EventHandler<System.EventArgs>(OnControlDeleted);

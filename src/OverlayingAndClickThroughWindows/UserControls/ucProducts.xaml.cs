@@ -85,9 +85,9 @@ namespace OverlayingAndClickThroughWindows.UserControls
             try
             {
                 // SavedOpacity keeps the raw setting; Opacity gets it divided by 100, so a setting
-                // of 80 is meant to give 0.8.
+                // of 80 gives 0.8.
                 newUCGridPoint.SavedOpacity = parentForm.NewPointOpacity;
-                newUCGridPoint.Opacity = parentForm.NewPointOpacity / 100;
+                newUCGridPoint.Opacity = parentForm.NewPointOpacity / 100d;
 
                 // The counter is shared by every call, product tiles included, and is never reset
                 // here, so the first point gets 1 and the numbering counts all points added.
