@@ -277,12 +277,14 @@ namespace AppObjectsAndFunctions
 
         /// <summary>
         /// Values the hosts store on the control (order number, point type, shape GUID, label,
-        /// arc radii, sweep direction, large-arc flag, arc rotation). Each starts as an empty string.
+        /// arc radii, sweep direction, large-arc flag, arc rotation). The point type and the shape
+        /// GUID start as an empty string, so an image's type and group compare as empty; the others
+        /// start as null, which the hosts read as "not set".
         /// </summary>
-        public object ObjectToStoreValue { get; set; } = string.Empty;
+        public object ObjectToStoreValue { get; set; }
 
         /// <summary>See ObjectToStoreValue.</summary>
-        public object ObjectToStoreFirstValue { get; private set; } = string.Empty;
+        public object ObjectToStoreFirstValue { get; private set; }
 
         /// <summary>See ObjectToStoreValue.</summary>
         public object ObjectToStoreSecondValue { get; set; } = string.Empty;
@@ -291,22 +293,22 @@ namespace AppObjectsAndFunctions
         public object ObjectToStoreThirdValue { get; set; } = string.Empty;
 
         /// <summary>See ObjectToStoreValue.</summary>
-        public object ObjectToStoreFourthValue { get; set; } = string.Empty;
+        public object ObjectToStoreFourthValue { get; set; }
 
         /// <summary>See ObjectToStoreValue.</summary>
-        public object ObjectToStoreFifthValue { get; set; } = string.Empty;
+        public object ObjectToStoreFifthValue { get; set; }
 
         /// <summary>See ObjectToStoreValue.</summary>
-        public object ObjectToStoreSixthValue { get; set; } = string.Empty;
+        public object ObjectToStoreSixthValue { get; set; }
 
         /// <summary>See ObjectToStoreValue.</summary>
-        public object ObjectToStoreSeventhValue { get; set; } = string.Empty;
+        public object ObjectToStoreSeventhValue { get; set; }
 
         /// <summary>See ObjectToStoreValue.</summary>
-        public object ObjectToStoreEighthValue { get; set; } = string.Empty;
+        public object ObjectToStoreEighthValue { get; set; }
 
         /// <summary>See ObjectToStoreValue.</summary>
-        public object ObjectToStoreNinethValue { get; set; } = string.Empty;
+        public object ObjectToStoreNinethValue { get; set; }
 
         /// <summary>
         /// Shows or hides the border around the picture.
@@ -390,9 +392,9 @@ namespace AppObjectsAndFunctions
 
         /// <summary>
         /// Copies the control (picture, size, opacity, stored values, text, shape, rotation),
-        /// places the copy on the same canvas 10 units right and down, gives it its own
-        /// CopyControl and raises ControlWasDuplicatedEvent with the copy as sender. Returns the
-        /// copy, or null when the control may not be duplicated.
+        /// places the copy on the same canvas 10 units right and down and gives it its own
+        /// CopyControl. Returns the copy, or null when the control may not be duplicated. A double
+        /// click then raises ControlWasDuplicatedEvent with the copy as sender.
         /// </summary>
         public ucDraggableForApps CallDuplicate()
         {
@@ -449,7 +451,6 @@ namespace AppObjectsAndFunctions
                 }
 
                 copy.CreateCopyControlAfterLoadingProject();
-                Raise(this.ControlWasDuplicatedEvent, copy);
             }
             catch (Exception ex)
             {
@@ -518,7 +519,11 @@ namespace AppObjectsAndFunctions
                 this.Select();
                 if (e.ClickCount == 2)
                 {
-                    this.CallDuplicate();
+                    ucDraggableForApps copy = this.CallDuplicate();
+                    if (copy != null)
+                    {
+                        Raise(this.ControlWasDuplicatedEvent, copy);
+                    }
                 }
                 else if (shift)
                 {
