@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -41,6 +42,13 @@ namespace AppObjectsAndFunctions
             this.InitializeComponent();
             this.canvasFromForm = canvasFromForm;
             this.canBeDuplicatedWhenDoubleClicked = true;
+
+            // The trial version shows an image or text at most 200 by 200.
+            if (IsUnregistered())
+            {
+                this.MaxWidth = 200;
+                this.MaxHeight = 200;
+            }
         }
 
         /// <summary>
@@ -359,7 +367,8 @@ namespace AppObjectsAndFunctions
 
         /// <summary>
         /// "SAVE_IMAGE_TO_CLIPBOARD" puts the picture of obj (or of this control) on the clipboard
-        /// as PNG, which keeps transparency, and as a plain bitmap. Other commands are ignored.
+        /// as PNG, which keeps transparency, and as a plain bitmap; the trial version writes
+        /// "Please Register!" on it. Other commands are ignored.
         /// </summary>
         public void CallCommand(string command, object obj)
         {
@@ -369,6 +378,11 @@ namespace AppObjectsAndFunctions
                 {
                     ucDraggableForApps uc = obj as ucDraggableForApps ?? this;
                     BitmapSource source = uc.Image1.Source as BitmapSource;
+                    if (source != null && IsUnregistered())
+                    {
+                        source = StampPleaseRegister(source);
+                    }
+
                     if (source != null)
                     {
                         using (MemoryStream pngStream = new MemoryStream())
@@ -568,7 +582,8 @@ namespace AppObjectsAndFunctions
 
         /// <summary>
         /// During a drag moves the control with the mouse and raises ControlMovedEvent; during a
-        /// resize sets its width and height from the mouse (at least 16 each).
+        /// resize sets its width and height from the mouse (at least 16, at most MaxWidth and
+        /// MaxHeight).
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
@@ -584,8 +599,8 @@ namespace AppObjectsAndFunctions
             double dy = position.Y - this.startMousePosition.Y;
             if (this.resizing)
             {
-                this.Width = Math.Max(MinimumSize, this.startSize.Width + dx);
-                this.Height = Math.Max(MinimumSize, this.startSize.Height + dy);
+                this.Width = Math.Min(this.MaxWidth, Math.Max(MinimumSize, this.startSize.Width + dx));
+                this.Height = Math.Min(this.MaxHeight, Math.Max(MinimumSize, this.startSize.Height + dy));
             }
             else
             {
@@ -618,6 +633,28 @@ namespace AppObjectsAndFunctions
         {
             base.OnLostMouseCapture(e);
             this.mouseActionStarted = false;
+        }
+
+        private static bool IsUnregistered()
+        {
+            return AppPrimaryCurrentContext.GetInstance().PrimaryA.Equals(string.Empty) || AppCurrentContext.GetInstance().ActiveLicenseKey.Equals(string.Empty);
+        }
+
+        // The trial version copies the picture with "Please Register!" written on it.
+        private static BitmapSource StampPleaseRegister(BitmapSource source)
+        {
+            DrawingVisual stamped = new DrawingVisual();
+            using (DrawingContext context = stamped.RenderOpen())
+            {
+                context.DrawImage(source, new Rect(0, 0, source.PixelWidth, source.PixelHeight));
+                context.DrawText(new FormattedText("Please Register!", CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
+                    new Typeface("Verdana"), Math.Max(12, source.PixelWidth / 10.0), Brushes.Red, 1.0), new Point(4, 4));
+            }
+
+            RenderTargetBitmap bitmap = new RenderTargetBitmap(source.PixelWidth, source.PixelHeight, 96, 96, PixelFormats.Pbgra32);
+            bitmap.Render(stamped);
+            bitmap.Freeze();
+            return bitmap;
         }
 
         private static double GetCoordinate(double value)
