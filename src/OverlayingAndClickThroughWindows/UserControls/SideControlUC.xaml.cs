@@ -832,6 +832,12 @@ namespace OverlayingAndClickThroughWindows.UserControls
                     }
                     else if (activeWindowsOwner != null)
                     {
+                        if (activeWindowsOwner.ParentForm == null)
+                        {
+                            //parentForm no longer exists.
+                            return;
+                        }
+
                         selectedFloatingWindowFromActiveWindows = activeWindowsOwner.GetSelectedFloatingWindow();
 
                         if (selectedFloatingWindowFromActiveWindows == null)
