@@ -12,8 +12,8 @@ namespace AppObjectsAndFunctions
 {
     /// <summary>
     /// A movable image or shape point on a canvas. A click selects it, a drag moves it, Ctrl and a
-    /// drag resize it, Left or Right Shift and a click rotate it, a double click duplicates it and
-    /// its context menu deletes it.
+    /// drag resize it, Left or Right Shift and a click rotate it, a double click duplicates it
+    /// unless it is a point, and its context menu deletes it.
     /// </summary>
     public partial class ucDraggableForApps : UserControl
     {
@@ -263,7 +263,8 @@ namespace AppObjectsAndFunctions
         }
 
         /// <summary>
-        /// Whether a double click (and CallDuplicate) makes a copy. True by default.
+        /// Whether CallDuplicate, and a double click on a control that is not a point, makes a copy.
+        /// True by default.
         /// </summary>
         public bool CanBeDuplicatedWhenDoubleClicked
         {
@@ -510,7 +511,8 @@ namespace AppObjectsAndFunctions
         /// <summary>
         /// Left button: Ctrl and Shift together are left to the host window (they rotate a
         /// launched window). Otherwise the control is selected, then a double click duplicates
-        /// it, Left or Right Shift rotates it, Ctrl starts a resize and a plain press a drag.
+        /// it unless it is a point, Left or Right Shift rotates it, Ctrl starts a resize and a
+        /// plain press a drag.
         /// </summary>
         protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
         {
@@ -533,7 +535,9 @@ namespace AppObjectsAndFunctions
                 this.Select();
                 if (e.ClickCount == 2)
                 {
-                    ucDraggableForApps copy = this.CallDuplicate();
+                    // A point (hand) has a non-empty type and is never copied by a double click.
+                    string pointType = this.ObjectToStoreSecondValue as string;
+                    ucDraggableForApps copy = string.IsNullOrEmpty(pointType) ? this.CallDuplicate() : null;
                     if (copy != null)
                     {
                         Raise(this.ControlWasDuplicatedEvent, copy);
