@@ -91,7 +91,8 @@ namespace OverlayingAndClickThroughWindows.UserControls
             tt.Height = 300;
             tt.Content = AppLocalDefs.PLEASEREGISTERTOBEABLETOUSE;
             // The tooltip sits on the label, which covers btnRegister at the same position and
-            // size and is declared after it, so it draws on top.
+            // size and is declared after it, so it draws on top and passes its click on to
+            // btnRegister_Click.
             this.lblRegister.ToolTip = tt;
 
             // *                              THIS WILL CHECK IF THE USER REGISTERED OR NOT     
