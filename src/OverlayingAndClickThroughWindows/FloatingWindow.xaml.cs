@@ -142,9 +142,8 @@ namespace OverlayingAndClickThroughWindows
                 // the bits already set. With AllowsTransparency the window already carries
                 // WS_EX_LAYERED, and that bit has to stay.
                 int extendedStyle = WindowsServices.GetWindowLong(hwnd, GWL_EXSTYLE);
-                // The value is saved before the change so that SetWindowNonTransparent can write
-                // back the exact prior style. The field is static, so one value serves every
-                // FloatingWindow and each call here overwrites it.
+                // The value is saved before the change. The field is static, so one value serves
+                // every FloatingWindow and each call here overwrites it.
                 WindowsServices.InitialWindowLong = extendedStyle;
                 // OR only adds 0x20 and leaves every other bit alone. For example, a style of
                 // 0x80000 becomes 0x80020.
@@ -152,15 +151,14 @@ namespace OverlayingAndClickThroughWindows
             }
 
             /// <summary>
-            /// Restores the extended style saved before the window was made click-through.
+            /// Removes the WS_EX_TRANSPARENT extended style so that the window takes mouse clicks again.
             /// </summary>
             /// <param name="hwnd">The handle of the window to make clickable again.</param>
             public static void SetWindowNonTransparent(IntPtr hwnd)
             {
-                // This writes the whole saved style back rather than clearing only 0x20. Any other
-                // extended-style change made while the window was click-through is replaced as
-                // well.
-                WindowsServices.SetWindowLong(hwnd, GWL_EXSTYLE, InitialWindowLong);
+                // Only 0x20 is cleared from the current style, so WS_EX_LAYERED and every other
+                // bit stay. For example, a style of 0x80020 becomes 0x80000.
+                WindowsServices.SetWindowLong(hwnd, GWL_EXSTYLE, WindowsServices.GetWindowLong(hwnd, GWL_EXSTYLE) & ~WS_EX_TRANSPARENT);
             }
         }
 
