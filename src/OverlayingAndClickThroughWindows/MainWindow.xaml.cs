@@ -310,7 +310,7 @@ namespace OverlayingAndClickThroughWindows
                     // the first layout pass ActualWidth reads 0.
                     this.canvasAddress.Width = this.canvas1.ActualWidth - 5;
                     Canvas.SetLeft(this.btnAddNewTab, this.canvasAddress.Width - this.btnAddNewTab.ActualWidth - 1);
-                    this.cmbFilePath.Width = this.canvasAddress.Width - this.btnAddNewTab.ActualWidth - this.lblAddress.ActualHeight - 25;
+                    this.cmbFilePath.Width = this.canvasAddress.Width - this.btnAddNewTab.ActualWidth - this.lblAddress.ActualWidth - 25;
                 }
             }
             catch (Exception ex)
