@@ -423,15 +423,15 @@ namespace OverlayingAndClickThroughWindows
         {
             try
             {
-                // Responsiveness is off while the sliders are set from the window's own size. The
-                // finally switches it back on even after an exception.
-                sideControlUC.SelectionChangedEventResponsive = false;
-                sideControlUC.slider1.Value = this.Width;
-                sideControlUC.slider2.Value = this.Height;
-                sideControlUC.SelectionChangedEventResponsive = true;
-
                 if (sideControlUC != null)
                 {
+                    // Responsiveness is off while the sliders are set from the window's own size.
+                    // The finally switches it back on even after an exception.
+                    sideControlUC.SelectionChangedEventResponsive = false;
+                    sideControlUC.slider1.Value = this.Width;
+                    sideControlUC.slider2.Value = this.Height;
+                    sideControlUC.SelectionChangedEventResponsive = true;
+
                     sideControlUC.Height = this.ActualHeight - windowBorder.BorderThickness.Top - windowBorder.BorderThickness.Bottom - windowBorder.BorderThickness.Top - windowBorder.BorderThickness.Bottom;
                     // The side control is right-aligned inside the window with a 2-unit gap.
                     Canvas.SetLeft(sideControlUC, this.ActualWidth - sideControlUC.ActualWidth - 2 - windowBorder.BorderThickness.Left - windowBorder.BorderThickness.Right - windowBorder.Padding.Left - windowBorder.Padding.Right);
@@ -565,6 +565,8 @@ namespace OverlayingAndClickThroughWindows
             // ParentForm must be assigned before the window closes, since closing always reports
             // to it.
             this.parentForm.RemoveThisFormFromActiveWindows(this);
+            // A running timer would keep the closed window alive and keep rebuilding its text path.
+            this.dispatcherTimer.Stop();
         }//Window_Closing
 
         public string WindowName
