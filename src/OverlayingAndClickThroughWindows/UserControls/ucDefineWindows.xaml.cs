@@ -2225,6 +2225,8 @@ namespace OverlayingAndClickThroughWindows.UserControls
         }
         private void btnClose_Click(object sender, RoutedEventArgs e)
         {
+            // The timer is stopped so that the closed tab's control can be collected.
+            this.dispatcherTimer.Stop();
             parentForm.CloseThisTab(hostedInThisTabItem);
             try
             {
