@@ -2019,7 +2019,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
         {
             try
             {
-                if (this.sliderBorderWidthBottom != null && this.lblBorderWidthBottom != null)
+                if (this.sliderBorderWidthBottom != null && this.lblBorderWidthBottomValue != null)
                 {
                     this.lblBorderWidthBottomValue.Content = Math.Round(this.sliderBorderWidthBottom.Value).ToString();
 
