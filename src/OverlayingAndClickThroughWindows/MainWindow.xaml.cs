@@ -1131,11 +1131,12 @@ namespace OverlayingAndClickThroughWindows
         /// <summary>
         /// Shows a bold message near the object and fades it in ten steps from 0.9 to 0.45, then
         /// removes it. It waits waitPeriod before each step, so the call returns only after all ten
-        /// waits. Calls made while a label is showing are skipped, and the finally block always
-        /// frees the flag.
+        /// waits. Calls made while a label is showing are skipped, and the finally block frees the
+        /// flag only for the call that took it.
         /// </summary>
         public void ShowActionLabel(AppObjectsAndFunctions.ucDraggableForApps uc, string message, int moveTop, int waitPeriod)
         {
+            bool flagTakenByThisCall = enterShowActionLabel == 1;
             try
             {
                 if (enterShowActionLabel == 1)
@@ -1156,7 +1157,7 @@ namespace OverlayingAndClickThroughWindows
 
                     lblActionPerformed.Content = message;
 
-                    Panel.SetZIndex(lblActionPerformed, GetHighestZIndex(canvas1));
+                    Panel.SetZIndex(lblActionPerformed, GetHighestZIndex(uc.CanvasFromForm_WhereToAddThis));
 
                     tools.DoEvents(waitPeriod);
                     lblActionPerformed.Opacity = 0.9;
@@ -1191,7 +1192,10 @@ namespace OverlayingAndClickThroughWindows
             }
             finally
             {
-                enterShowActionLabel = 1;
+                if (flagTakenByThisCall)
+                {
+                    enterShowActionLabel = 1;
+                }
             }
         }
 
