@@ -131,8 +131,9 @@ namespace OverlayingAndClickThroughWindows
 			}
 			
 			// The slider keeps the 10–500 range, so a font size outside it is coerced to the
-			// nearest end.
+			// nearest end, and the text box follows it.
 			slideFontSize.Value=textBox1.FontSize;
+			textBox1.FontSize=slideFontSize.Value;
 
 			if(lblFontSizeValue != null){
 				lblFontSizeValue.Content=slideFontSize.Value.ToString();
@@ -142,6 +143,7 @@ namespace OverlayingAndClickThroughWindows
 		private void btnFontSizeIncrease_Click(object sender, RoutedEventArgs e){
 			textBox1.FontSize=textBox1.FontSize+1;
 			slideFontSize.Value=textBox1.FontSize;
+			textBox1.FontSize=slideFontSize.Value;
 
 			if(lblFontSizeValue != null){
 				lblFontSizeValue.Content=slideFontSize.Value.ToString();
