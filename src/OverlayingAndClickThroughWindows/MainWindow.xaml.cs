@@ -965,14 +965,16 @@ namespace OverlayingAndClickThroughWindows
                         }
                         else if (e.Key == Key.Delete)
                         {
-                            // Delete is ignored when nothing is selected or when the object
-                            // refuses deletion from the key.
+                            // Delete is ignored when nothing is selected, when the object
+                            // refuses deletion from the key, or when it belongs to a launched
+                            // window: its points share their group with this tab's shape, so the
+                            // delete below would remove this tab's points instead.
                             if (ucDefineWindow.LastUcClicked == null)
                             {
                                 return;
                             }
 
-                            if (!ucDefineWindow.LastUcClicked.CanBeDeletedFromKey)
+                            if (!ucDefineWindow.LastUcClicked.CanBeDeletedFromKey || ucDefineWindow.LastUcClicked.CanvasFromForm_WhereToAddThis != ucDefineWindow.canvas1)
                             {
                                 return;
                             }
