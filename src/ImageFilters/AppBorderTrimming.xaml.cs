@@ -62,8 +62,8 @@ namespace ImageFilters
 		private void dialogColorPicker_SelectedColorChanged(object sender, RoutedPropertyChangedEventArgs<System.Windows.Media.Color> e)
 		{
 			this.selectedColor = System.Drawing.Color.FromArgb(
-				(Int32)dialogColorPicker.SelectedColor.A, (Int32)dialogColorPicker.SelectedColor.R,
-				(Int32)dialogColorPicker.SelectedColor.G, (Int32)dialogColorPicker.SelectedColor.B);
+				dialogColorPicker.SelectedColor.A, dialogColorPicker.SelectedColor.R,
+				dialogColorPicker.SelectedColor.G, dialogColorPicker.SelectedColor.B);
 
 		}
 

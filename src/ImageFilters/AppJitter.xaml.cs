@@ -80,7 +80,7 @@ namespace ImageFilters
 			if (this.lblRadius != null)
 			{
 				int iValue = (int)this.sldRadius.Value;
-				this.lblRadius.Content = (int)iValue;
+				this.lblRadius.Content = iValue;
 
 			}
 		}

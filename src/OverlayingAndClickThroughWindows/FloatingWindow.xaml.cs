@@ -692,7 +692,7 @@ namespace OverlayingAndClickThroughWindows
             // This works through the side control's colour picker, so AddSideControl must have
             // run. Only the alpha changes; red, green and blue are kept.
             System.Windows.Media.Color color = sideControlUC.BackgroundColorPicker.SelectedColor;
-            this.rememberAlphaBeforeMakingBackgroundInvisible = (byte)color.A;
+            this.rememberAlphaBeforeMakingBackgroundInvisible = color.A;
             sideControlUC.BackgroundColorPicker.SelectedColor = System.Windows.Media.Color.FromArgb(0, color.R, color.G, color.B);
         }//makeWindowBackgroundInvisible_Click
 
@@ -1145,7 +1145,7 @@ namespace OverlayingAndClickThroughWindows
                 {
                     canvas1.Children.Add(uc);
                 }//else
-                uc.ReferenceToMainWindow = (InterfaceMainWindow)this.parentForm;
+                uc.ReferenceToMainWindow = this.parentForm;
                 // Without a position the control goes to the window centre, which is (200,200) in
                 // a 400 x 400 window. The points of a new shape therefore sit on top of each other
                 // until dragged, and a new circle starts with radius 0.
@@ -1410,7 +1410,7 @@ namespace OverlayingAndClickThroughWindows
                     // Images are the controls with an empty type.
                     if ((tmpUc.ObjectToStoreSecondValue).Equals(string.Empty))
                     {
-                        result.Add((ucDraggableForApps)childElement);
+                        result.Add(tmpUc);
                     }//if
                 }//if
             }//foreech
@@ -1719,7 +1719,7 @@ namespace OverlayingAndClickThroughWindows
                     {
                         if (this.listOfShapes.Contains(tmpUc.ObjectToStoreSecondValue.ToString().ToUpper()))
                         {
-                            result.Add((ucDraggableForApps)childElement);
+                            result.Add(tmpUc);
                         }//if
                     }//if
                 }//if

@@ -10,7 +10,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
-using System.Collections;
 
 namespace OverlayingAndClickThroughWindows
 {
@@ -1100,7 +1099,7 @@ namespace OverlayingAndClickThroughWindows
                 if (e.Key.Equals(Key.N) && Keyboard.IsKeyDown(Key.LeftCtrl))
                 {
                     //we add a new tab ot open we click open another screeen object elements
-                    string currentSelectedItem = (string) cmbFilePath.SelectedValue.ToString();
+                    string currentSelectedItem = cmbFilePath.SelectedValue.ToString();
 
                     // Ctrl+N reuses the address bar handler. It selects the new-tab entry, runs
                     // the handler, then restores the previous selection. Unregistered users get
@@ -1218,7 +1217,7 @@ namespace OverlayingAndClickThroughWindows
                 {
                     if (element is AppObjectsAndFunctions.ucDraggableForApps || element is Shape)
                     {
-                        currentZIndex = Panel.GetZIndex((UIElement)element);
+                        currentZIndex = Panel.GetZIndex(element);
                         if (highestZIndex < currentZIndex)
                         {
                             highestZIndex = currentZIndex;
@@ -1366,7 +1365,7 @@ namespace OverlayingAndClickThroughWindows
             UserControls.ucDefineWindows ucDefineWindow;
             UserControls.ucActiveWindows ucActiveWindows;
             
-            foreach (TabItem item in (IEnumerable) tabControl1.Items) {
+            foreach (TabItem item in tabControl1.Items) {
                 if (item.Content != null)
                 {
                     if (item.Content is UserControls.ucDefineWindows)

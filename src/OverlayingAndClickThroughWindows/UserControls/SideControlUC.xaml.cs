@@ -3284,7 +3284,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                         {
                             if (this.cmbFontFamily.SelectedValue is FontFamily)
                             {
-                                selectedFloatingWindowFromActiveWindows.SideControlUC.cmbFontFamily.SelectedValue = (FontFamily)this.cmbFontFamily.SelectedValue;
+                                selectedFloatingWindowFromActiveWindows.SideControlUC.cmbFontFamily.SelectedValue = this.cmbFontFamily.SelectedValue;
                             }
                         }
                     }

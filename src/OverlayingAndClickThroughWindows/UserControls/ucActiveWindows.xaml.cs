@@ -233,7 +233,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                 ActiveWindowStructItem awsiToRemove = new ActiveWindowStructItem();
                 foreach (ActiveWindowStructItem awsi in lstViewWindows.Items)
                 {
-                    if (((ActiveWindowStructItem)awsi).ActualWindow == floatingWindowToRemove)
+                    if (awsi.ActualWindow == floatingWindowToRemove)
                     {
                         awsiToRemove = awsi;
                     }

@@ -429,7 +429,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                         ucDraggable = (ucDraggableForApps)element;
                         if (ucDraggable.UcDraggablePath.Visibility == Visibility.Visible)
                         {
-                            list.Add((ucDraggableForApps)element);
+                            list.Add(ucDraggable);
                         }
                     }
                 }
@@ -1137,7 +1137,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                         ucDraggable = (ucDraggableForApps)element;
                         if ((ucDraggable.ObjectToStoreSecondValue != null) && listOfShapes.Contains(ucDraggable.ObjectToStoreSecondValue.ToString().ToUpper()))
                         {
-                            list.Add((ucDraggableForApps)element);
+                            list.Add(ucDraggable);
                         }
                     }
                 }
@@ -2131,7 +2131,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                         ucDraggable = (ucDraggableForApps)element;
                         if ((ucDraggable.ObjectToStoreSecondValue != null) && (guidToLookFor.Equals(ucDraggable.ObjectToStoreThirdValue.ToString())))
                         {
-                            list.Add((ucDraggableForApps)element);
+                            list.Add(ucDraggable);
                         }
                     }
                 }
@@ -2341,7 +2341,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                         ucDraggable = (ucDraggableForApps)element;
                         if (ucDraggable.ObjectToStoreSecondValue.Equals(string.Empty))
                         {
-                            list.Add((ucDraggableForApps)element);
+                            list.Add(ucDraggable);
                         }
                     }
                 }
@@ -2534,7 +2534,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                         }
                         else if (item.ObjectToStoreSecondValue.ToString().Equals("BEZIER"))
                         {
-                            beziers.Add((ucDraggableForApps)item);
+                            beziers.Add(item);
                             counterForBeziers++;
                         }
                     }
@@ -2582,7 +2582,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                         }
                         else if (item.ObjectToStoreSecondValue.ToString().Equals("BEZIER"))
                         {
-                            beziers.Add((ucDraggableForApps)item);
+                            beziers.Add(item);
                             counterForBeziers++;
                             // Every three BEZIER points met in order make one unstroked curve,
                             // even across different GUIDs. One or two left over at the end add

@@ -105,7 +105,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                     canvas1.Children.Add(newUCGridPoint);
                 }
 
-                newUCGridPoint.ReferenceToMainWindow = (InterfaceMainWindow)parentForm;
+                newUCGridPoint.ReferenceToMainWindow = parentForm;
 
                 // A null coordinate centres the point on this control's current size; before
                 // layout ActualWidth and ActualHeight are 0, so the point lands at 0.

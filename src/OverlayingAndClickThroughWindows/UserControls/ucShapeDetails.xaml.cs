@@ -70,7 +70,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                 {
                     if (!uC.ObjectToStoreFirstValue.ToString().Equals(AppDefs.CENTER_BOTTOM) && !uC.ObjectToStoreFirstValue.ToString().Equals(AppDefs.CENTER_LEFT) && !uC.ObjectToStoreFirstValue.ToString().Equals(AppDefs.CENTER_RIGHT) && !uC.ObjectToStoreFirstValue.ToString().Equals(AppDefs.CENTER_TOP))
                     {
-                        ((System.Windows.UIElement)uC).Visibility = (System.Windows.Visibility) AppLocalCurrentContext.GetInstance().ShowHideCanvasVisibility;
+                        uC.Visibility = AppLocalCurrentContext.GetInstance().ShowHideCanvasVisibility;
                     }
                 }
             }
