@@ -15,7 +15,7 @@ namespace AppObjectsAndFunctions
         /// keeps transparency; otherwise the plain clipboard image is used. Null when the
         /// clipboard holds no picture.
         /// </summary>
-        public BitmapImage GetGetImageFromClipboard()
+        public BitmapImage GetImageFromClipboard()
         {
             try
             {

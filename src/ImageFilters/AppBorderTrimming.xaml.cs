@@ -91,9 +91,9 @@ namespace ImageFilters
 					else
 					{
 						// If the canvas is null, the list stays empty and nothing is filtered.
-						if (this.parentWindow.Canvas1FromUCCreateShape() != null)
+						if (this.parentWindow.Canvas1FromUcDefineWindows() != null)
 						{
-							foreach (Object childOfCanvas in this.parentWindow.Canvas1FromUCCreateShape().Children)
+							foreach (Object childOfCanvas in this.parentWindow.Canvas1FromUcDefineWindows().Children)
 							{
 								if (childOfCanvas is ucDraggableForApps)
 								{

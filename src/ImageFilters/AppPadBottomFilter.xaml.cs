@@ -82,7 +82,7 @@ namespace ImageFilters
                 if (appytoall)
                 {
                     // apply to all items on canvas that are not copies
-                    foreach (UIElement uiel in parentWindow.Canvas1FromUCCreateShape().Children)
+                    foreach (UIElement uiel in parentWindow.Canvas1FromUcDefineWindows().Children)
                     {
                         if (uiel is ucDraggableForApps)
                         {

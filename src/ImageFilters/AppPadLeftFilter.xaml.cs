@@ -90,7 +90,7 @@ namespace ImageFilters
 					}
 					else
 					{
-						foreach (Object childOfCanvas in this.parentWindow.Canvas1FromUCCreateShape().Children)
+						foreach (Object childOfCanvas in this.parentWindow.Canvas1FromUcDefineWindows().Children)
 						{
 							if (childOfCanvas is ucDraggableForApps)
 							{

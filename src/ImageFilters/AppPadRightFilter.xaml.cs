@@ -93,7 +93,7 @@ namespace ImageFilters
 						listOfuqElements.Add(parentWindow.LastUcClicked());
 					}else{
 						AppObjectsAndFunctions.ucDraggableForApps tempUCCreateElement;
-						foreach (UIElement temp in parentWindow.Canvas1FromUCCreateShape().Children){
+						foreach (UIElement temp in parentWindow.Canvas1FromUcDefineWindows().Children){
 							//get instance
 							if ((temp as AppObjectsAndFunctions.ucDraggableForApps) != null){
 								//cast it

@@ -1015,7 +1015,7 @@ namespace OverlayingAndClickThroughWindows
                     if (photo != null)
                     {
                         AppClipboardManager armClipboard = new AppClipboardManager();
-                        BitmapImage tmpImage = armClipboard.GetGetImageFromClipboard();
+                        BitmapImage tmpImage = armClipboard.GetImageFromClipboard();
                         guid = System.Guid.NewGuid().ToString();
                         // An empty type makes this an image control, not counted as a point. It
                         // never hits the point limit, so the result is non-null.

@@ -1451,7 +1451,7 @@ namespace OverlayingAndClickThroughWindows
         /// <summary>
         /// Returns null unless the selected tab is a Define Windows tab.
         /// </summary>
-        public System.Windows.Controls.Canvas Canvas1FromUCCreateShape()
+        public System.Windows.Controls.Canvas Canvas1FromUcDefineWindows()
         {
             System.Windows.Controls.Canvas canvasToReturn = null;
             TabItem selectedTabItem = null;

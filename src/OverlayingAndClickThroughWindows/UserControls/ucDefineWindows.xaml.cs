@@ -2172,7 +2172,7 @@ namespace OverlayingAndClickThroughWindows.UserControls
                     if (null != bitmapSource)
                     {
                         AppClipboardManager clipboardManager = new AppClipboardManager();
-                        BitmapImage bitmapImage = clipboardManager.GetGetImageFromClipboard();
+                        BitmapImage bitmapImage = clipboardManager.GetImageFromClipboard();
 
                         guid = Guid.NewGuid().ToString();
                         ucDraggableForApps c = AddNewPointWithThisSpecification(string.Empty, guid, null, null, false);
