@@ -324,7 +324,7 @@ namespace OverlayingAndClickThroughWindows
         /// no content. The tab is added before its header is built, so if that step throws, the tab
         /// stays with its initial header, the error is shown, and the tab is still returned.
         /// </summary>
-        public TabItem AddNewTab(bool hideCLoseButton, string headerText, string tabImage)
+        public TabItem AddNewTab(bool hideCloseButton, string headerText, string tabImage)
         {
             TabItem tabItem2 = new TabItem()
             {
@@ -339,13 +339,13 @@ namespace OverlayingAndClickThroughWindows
                 System.Windows.Controls.StackPanel stackPanel = new StackPanel();
                 stackPanel.Orientation = Orientation.Horizontal;
 
-                var closebutton = new System.Windows.Controls.Image();
+                var tabIcon = new System.Windows.Controls.Image();
                 // tabImage is a path inside this assembly's resources, e.g. "img/newWindow.png". A
                 // missing resource throws and is handled by the catch below.
-                closebutton.Source = new BitmapImage(new Uri("pack://application:,,,/OverlayingAndClickThroughWindows;component/" + tabImage));
-                closebutton.Width = 35;
-                closebutton.Height = closebutton.Width;
-                stackPanel.Children.Add(closebutton);
+                tabIcon.Source = new BitmapImage(new Uri("pack://application:,,,/OverlayingAndClickThroughWindows;component/" + tabImage));
+                tabIcon.Width = 35;
+                tabIcon.Height = tabIcon.Width;
+                stackPanel.Children.Add(tabIcon);
                 Label lblCategory = new Label();
                 lblCategory.Content = headerText;
                 stackPanel.Children.Add(lblCategory);
@@ -361,12 +361,12 @@ namespace OverlayingAndClickThroughWindows
 
                     // Only the startup tab passes true. Tabs opened from the address bar keep
                     // their close button and receive no preset points.
-                    if (hideCLoseButton)
+                    if (hideCloseButton)
                     {
                         ucDefineWindow.HideCloseButton();
                     }
 
-                    if (hideCLoseButton)
+                    if (hideCloseButton)
                     {
                         // Which preset method runs depends on whether PrimaryA and
                         // ActiveLicenseKey are both set.
@@ -909,10 +909,10 @@ namespace OverlayingAndClickThroughWindows
                         //for debugging purposes
                         if ((Keyboard.IsKeyDown(Key.LeftCtrl) && Keyboard.IsKeyDown(Key.RightCtrl) && e.Key == Key.W))
                         {
-                            AppObjectsAndFunctions.ucDraggableForApps ucAsd = LastUcClicked();
-                            if (ucAsd != null)
+                            AppObjectsAndFunctions.ucDraggableForApps lastClicked = LastUcClicked();
+                            if (lastClicked != null)
                             {
-                                ucAsd.EnableWaterEffect = !ucAsd.EnableWaterEffect;
+                                lastClicked.EnableWaterEffect = !lastClicked.EnableWaterEffect;
                             }
                         }
                         else if (e.Key.Equals(Key.B) && Keyboard.IsKeyDown(Key.LeftCtrl) && Keyboard.IsKeyDown(Key.LeftShift))
