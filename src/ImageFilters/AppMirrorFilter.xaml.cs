@@ -42,19 +42,19 @@ namespace ImageFilters
                 {
                     // This starts at MIRROR_HORIZONTAL, so horizontal mirroring is applied when no
                     // radio button is checked.
-                    INDIVIDUAL_FILTERS INDIVIDUAL_FILTERS = INDIVIDUAL_FILTERS.MIRROR_HORIZONTAL;
+                    INDIVIDUAL_FILTERS mirrorFilter = INDIVIDUAL_FILTERS.MIRROR_HORIZONTAL;
 
                     if (rdoMirrorHorizontal.IsChecked == true)
                     {
-                        INDIVIDUAL_FILTERS = INDIVIDUAL_FILTERS.MIRROR_HORIZONTAL;
+                        mirrorFilter = INDIVIDUAL_FILTERS.MIRROR_HORIZONTAL;
                     }
                     else if (rdoMirrorVertical.IsChecked == true)
                     {
-                        INDIVIDUAL_FILTERS = INDIVIDUAL_FILTERS.MIRROR_VERTICAL;
+                        mirrorFilter = INDIVIDUAL_FILTERS.MIRROR_VERTICAL;
                     }
                     else if (rdoMirrorHorizontalVertical.IsChecked == true)
                     {
-                        INDIVIDUAL_FILTERS = INDIVIDUAL_FILTERS.MIRROR_HORIZONTAL_VERTICAL;
+                        mirrorFilter = INDIVIDUAL_FILTERS.MIRROR_HORIZONTAL_VERTICAL;
                     }
 
                     AppScratchpadFilters sFilter = new AppScratchpadFilters();
@@ -64,7 +64,7 @@ namespace ImageFilters
                     // assigned. If FilterImage throws, the image is left unchanged.
                     ImageSource oldImageSource = parentWindow.LastUcClicked().Image1.Source;
 
-                    parentWindow.LastUcClicked().Image1.Source = (ImageSource)sFilter.FilterImage(INDIVIDUAL_FILTERS, parentWindow.LastUcClicked().Image1.Source, null);
+                    parentWindow.LastUcClicked().Image1.Source = (ImageSource)sFilter.FilterImage(mirrorFilter, parentWindow.LastUcClicked().Image1.Source, null);
 
                     bOperations.CheckIfImageSourceIsBitmapImageAndIfItIsDisposeIt(oldImageSource);
                 }

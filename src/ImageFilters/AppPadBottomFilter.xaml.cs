@@ -74,12 +74,12 @@ namespace ImageFilters
 
                 List<ucDraggableForApps> ucstoapply = new List<ucDraggableForApps>();
 
-                bool appytoall = false;
+                bool applyToAll = false;
                 // IsChecked is a nullable bool, and an indeterminate state counts as unchecked.
                 if (chkApplyToAllOnCanvas.IsChecked != null)
-                    appytoall = this.chkApplyToAllOnCanvas.IsChecked.Value;
+                    applyToAll = this.chkApplyToAllOnCanvas.IsChecked.Value;
 
-                if (appytoall)
+                if (applyToAll)
                 {
                     // apply to all items on canvas that are not copies
                     foreach (UIElement uiel in parentWindow.Canvas1FromUcDefineWindows().Children)

@@ -80,7 +80,7 @@ namespace ImageFilters
 				// Whole-canvas mode also needs a selected control; otherwise nothing is filtered.
 				if(parentWindow.LastUcClicked() != null){
 
-					List<AppObjectsAndFunctions.ucDraggableForApps> listOfuqElements = new List<AppObjectsAndFunctions.ucDraggableForApps>();
+					List<AppObjectsAndFunctions.ucDraggableForApps> listOfUc = new List<AppObjectsAndFunctions.ucDraggableForApps>();
 										
 					//everything or just one image
 					Boolean applyToWholeCanvas=false;
@@ -90,17 +90,17 @@ namespace ImageFilters
 					}
 					
 					if(applyToWholeCanvas==false){
-						listOfuqElements.Add(parentWindow.LastUcClicked());
+						listOfUc.Add(parentWindow.LastUcClicked());
 					}else{
-						AppObjectsAndFunctions.ucDraggableForApps tempUCCreateElement;
-						foreach (UIElement temp in parentWindow.Canvas1FromUcDefineWindows().Children){
+						AppObjectsAndFunctions.ucDraggableForApps thisUcOnCanvas;
+						foreach (UIElement childOfCanvas in parentWindow.Canvas1FromUcDefineWindows().Children){
 							//get instance
-							if ((temp as AppObjectsAndFunctions.ucDraggableForApps) != null){
+							if ((childOfCanvas as AppObjectsAndFunctions.ucDraggableForApps) != null){
 								//cast it
-								tempUCCreateElement = (temp as AppObjectsAndFunctions.ucDraggableForApps);
+								thisUcOnCanvas = (childOfCanvas as AppObjectsAndFunctions.ucDraggableForApps);
 								// Copy controls are left out, so only the other images are padded.
-								if(tempUCCreateElement.IsCopyControl==false){
-									listOfuqElements.Add(tempUCCreateElement);
+								if(thisUcOnCanvas.IsCopyControl==false){
+									listOfUc.Add(thisUcOnCanvas);
 								}
 							}
 						}
@@ -117,9 +117,9 @@ namespace ImageFilters
 					System.Windows.Media.ImageSource tempImageSource;
 					// Each image is replaced and its old source released in turn; if one fails,
 					// the earlier ones stay padded.
-					foreach (AppObjectsAndFunctions.ucDraggableForApps iUQ in listOfuqElements){
-						tempImageSource =iUQ.Image1.Source;
-						iUQ.Image1.Source=(System.Windows.Media.ImageSource)objAppScratchpadFilters.FilterImage(AppFilterDefinitions.INDIVIDUAL_FILTERS.PAD_RIGHT,iUQ.Image1.Source, objAppFilterContainerObject);
+					foreach (AppObjectsAndFunctions.ucDraggableForApps thisUc in listOfUc){
+						tempImageSource =thisUc.Image1.Source;
+						thisUc.Image1.Source=(System.Windows.Media.ImageSource)objAppScratchpadFilters.FilterImage(AppFilterDefinitions.INDIVIDUAL_FILTERS.PAD_RIGHT,thisUc.Image1.Source, objAppFilterContainerObject);
 						objAppBitmapOperations.CheckIfImageSourceIsBitmapImageAndIfItIsDisposeIt(tempImageSource);
 					}
 

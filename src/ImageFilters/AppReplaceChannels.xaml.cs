@@ -51,7 +51,7 @@ namespace ImageFilters
                 {
                     // A new enum value is the member numbered zero, and the filter receives it
                     // when no radio button is checked.
-                    REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = new REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS();
+                    REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS channels = new REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS();
 
                     // All 27 buttons sit in canvas2 without a GroupName, so WPF lets only one be
                     // checked and at most one branch matches. Each code maps letter by letter, for
@@ -59,111 +59,111 @@ namespace ImageFilters
                     // the on-screen columns.
                     if (rdoRRR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_RED_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_RED_RED;
                     }
                     else if (rdoRRG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_RED_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_RED_GREEN;
                     }
                     else if (rdoRRB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_RED_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_RED_BLUE;
                     }
                     else if (rdoRGR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_GREEN_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_GREEN_RED;
                     }
                     else if (rdoRGG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_GREEN_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_GREEN_GREEN;
                     }
                     else if (rdoRGB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_GREEN_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_GREEN_BLUE;
                     }
                     else if (rdoRBR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_BLUE_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_BLUE_RED;
                     }
                     else if (rdoRBG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_BLUE_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_BLUE_GREEN;
                     }
                     else if (rdoRBB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_BLUE_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.RED_BLUE_BLUE;
                     }
                     else if (rdoGRR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_RED_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_RED_RED;
                     }
                     else if (rdoGRG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_RED_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_RED_GREEN;
                     }
                     else if (rdoGRB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_RED_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_RED_BLUE;
                     }
                     else if (rdoGGR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_GREEN_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_GREEN_RED;
                     }
                     else if (rdoGGG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_GREEN_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_GREEN_GREEN;
                     }
                     else if (rdoGGB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_GREEN_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_GREEN_BLUE;
                     }
                     else if (rdoGBR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_BLUE_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_BLUE_RED;
                     }
                     else if (rdoGBG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_BLUE_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_BLUE_GREEN;
                     }
                     else if (rdoGBB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_BLUE_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.GREEN_BLUE_BLUE;
                     }
                     else if (rdoBRR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_RED_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_RED_RED;
                     }
                     else if (rdoBRG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_RED_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_RED_GREEN;
                     }
                     else if (rdoBRB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_RED_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_RED_BLUE;
                     }
                     else if (rdoBGR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_GREEN_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_GREEN_RED;
                     }
                     else if (rdoBGG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_GREEN_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_GREEN_GREEN;
                     }
                     else if (rdoBGB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_GREEN_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_GREEN_BLUE;
                     }
                     else if (rdoBBR.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_BLUE_RED;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_BLUE_RED;
                     }
                     else if (rdoBBG.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_BLUE_GREEN;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_BLUE_GREEN;
                     }
                     else if (rdoBBB.IsChecked == true)
                     {
-                        REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_BLUE_BLUE;
+                        channels = REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS.BLUE_BLUE_BLUE;
                     }
 
                     AppScratchpadFilters sFilter = new AppScratchpadFilters();
@@ -174,7 +174,7 @@ namespace ImageFilters
                     // image stays visible.
                     ImageSource oldImageSource = parentWindow.LastUcClicked().Image1.Source;
 
-                    parentWindow.LastUcClicked().Image1.Source = (ImageSource)sFilter.FilterImage(REPLACE_CHANNELS_WITH_SPECIFIED_CHANNELS, parentWindow.LastUcClicked().Image1.Source, null);
+                    parentWindow.LastUcClicked().Image1.Source = (ImageSource)sFilter.FilterImage(channels, parentWindow.LastUcClicked().Image1.Source, null);
 
                     // The old image is freed only once the new source is in place. If this step
                     // throws, the filtered image is already shown.

@@ -45,19 +45,19 @@ namespace ImageFilters
                 {
                     // A new enum value is the member numbered zero, and the filter receives it
                     // when no radio button is checked.
-                    SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL = new SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL();
+                    SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL channels = new SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL();
 
                     if (rdoRedGreen.IsChecked == true)
                     {
-                        SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL = SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL.RED_GREEN;
+                        channels = SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL.RED_GREEN;
                     }
                     else if (rdoRedBlue.IsChecked == true)
                     {
-                        SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL = SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL.RED_BLUE;
+                        channels = SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL.RED_BLUE;
                     }
                     else if (rdoGreenBlue.IsChecked == true)
                     {
-                        SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL = SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL.GREEN_BLUE;
+                        channels = SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL.GREEN_BLUE;
                     }
 
                     AppScratchpadFilters sFilter = new AppScratchpadFilters();
@@ -67,7 +67,7 @@ namespace ImageFilters
                     // assigned. If FilterImage throws, nothing is replaced or freed.
                     ImageSource oldImageSource = parentWindow.LastUcClicked().Image1.Source;
 
-                    parentWindow.LastUcClicked().Image1.Source = (ImageSource)sFilter.FilterImage(SWITCH_CHANNEL_WITH_SPECIFIED_CHANNEL, parentWindow.LastUcClicked().Image1.Source, null);
+                    parentWindow.LastUcClicked().Image1.Source = (ImageSource)sFilter.FilterImage(channels, parentWindow.LastUcClicked().Image1.Source, null);
 
                     bOperations.CheckIfImageSourceIsBitmapImageAndIfItIsDisposeIt(oldImageSource);
                 }
