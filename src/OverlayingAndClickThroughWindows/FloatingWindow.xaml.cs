@@ -70,7 +70,7 @@ namespace OverlayingAndClickThroughWindows
         /// Carries over from one arc to the next when an arc names no direction.
         /// </summary>
         private System.Windows.Media.SweepDirection defaultArcDirection;
-        private int timerInterval;
+        private int timerTickCount;
         private IntPtr hwndOnSourceInitialized = IntPtr.Zero;
         private byte rememberAlphaBeforeMakingBackgroundInvisible;
         /// <summary>
@@ -283,7 +283,7 @@ namespace OverlayingAndClickThroughWindows
 
         private void dispatcherTimer_Tick(object sender, EventArgs e)
         {
-            this.timerInterval++;
+            this.timerTickCount++;
 
             this.Call_GetPathFromShapeToUpdateTextPath();
         }//dispatcherTimer_Tick

@@ -152,10 +152,10 @@ namespace OverlayingAndClickThroughWindows.UserControls
             dispatcherTimer.Start();
         }
 
-        int timerInterval = 0;
+        int timerTickCount = 0;
         private void dispatcherTimer_Tick(object sender, EventArgs e)
         {
-            timerInterval++;
+            timerTickCount++;
             this.textOnAPath1.TextPath = GetPathFromShape();
 
         }
@@ -942,20 +942,20 @@ namespace OverlayingAndClickThroughWindows.UserControls
                     return;
                 }
 
-                int noOfShapes = 0;
+                int noOfPoints = 0;
                 foreach (var item in list)
                 {
                     if (!item.ObjectToStoreSecondValue.Equals(string.Empty))
                     {
-                        noOfShapes++;
-                        if (noOfShapes >= 2)
+                        noOfPoints++;
+                        if (noOfPoints >= 2)
                         {
                             break;
                         }
                     }
                 }
 
-                if (noOfShapes < 2)
+                if (noOfPoints < 2)
                 {
                     error = new AppError(AppDefs.ERROR_GUI_PLEASE_ADD_AT_LEAST_TWO_POINTS_DEFINING_A_SHAPE_ON_THE_CANVAS, AppPrimaryDefs.ERROR_TYPE_INFO, AppDefs.ERROR_GUI_PLEASE_ADD_AT_LEAST_TWO_POINTS_DEFINING_A_SHAPE_ON_THE_CANVAS_DETAILS, AppDefs.ERROR_GUI_PLEASE_ADD_AT_LEAST_TWO_POINTS_DEFINING_A_SHAPE_ON_THE_CANVAS_DETAILS, AppDefs.ERROR_GUI_PLEASE_ADD_AT_LEAST_TWO_POINTS_DEFINING_A_SHAPE_ON_THE_CANVAS_TEXT);
                     error.HandleError(true, false);
@@ -1559,8 +1559,8 @@ namespace OverlayingAndClickThroughWindows.UserControls
             ellipseGeometry.RadiusX = tools.GetDistanceBetweenTwoPoints(p.X, p.Y, p2.X, p2.Y);
             ellipseGeometry.RadiusY = tools.GetDistanceBetweenTwoPoints(p.X, p.Y, p2.X, p2.Y);
 
-            GeometryGroup groupM = new GeometryGroup();
-            groupM.Children.Add(ellipseGeometry);
+            GeometryGroup group = new GeometryGroup();
+            group.Children.Add(ellipseGeometry);
 
             PathGeometry myPathGeometryCircle = new PathGeometry();
             myPathGeometryCircle.AddGeometry(ellipseGeometry);
@@ -1583,11 +1583,11 @@ namespace OverlayingAndClickThroughWindows.UserControls
             rectangleGeometry.Rect =
                 new Rect(p1, new Size(tools.GetDistanceBetweenTwoPoints(p1.X, p1.Y, p2.X, p2.Y),
                     tools.GetDistanceBetweenTwoPoints(p1.X, p1.Y, p3.X, p3.Y)));
-            GeometryGroup groupM = new GeometryGroup();
-            groupM.Children.Add(rectangleGeometry);
+            GeometryGroup group = new GeometryGroup();
+            group.Children.Add(rectangleGeometry);
 
             PathGeometry myPathGeometryRectangle = new PathGeometry();
-            myPathGeometryRectangle.AddGeometry(groupM);
+            myPathGeometryRectangle.AddGeometry(group);
 
             return myPathGeometryRectangle.Figures[0];
         }
@@ -1731,10 +1731,10 @@ namespace OverlayingAndClickThroughWindows.UserControls
             GeometryGroup group = new GeometryGroup();
             group.Children.Add(ellipseGeometry);
 
-            Path p2C = new Path() { Stroke = Brushes.Blue, Fill = pathFill };
-            p2C.Data = group;
-            Panel.SetZIndex(p2C, int.MinValue);
-            canvas1.Children.Add(p2C);
+            Path path = new Path() { Stroke = Brushes.Blue, Fill = pathFill };
+            path.Data = group;
+            Panel.SetZIndex(path, int.MinValue);
+            canvas1.Children.Add(path);
         }
 
         public void DrawEllipse(List<ucDraggableForApps> ellipseUcs)
@@ -1753,10 +1753,10 @@ namespace OverlayingAndClickThroughWindows.UserControls
             GeometryGroup group = new GeometryGroup();
             group.Children.Add(ellipseGeometry);
 
-            Path p2C = new Path() { Stroke = Brushes.Blue, Fill = pathFill };
-            p2C.Data = group;
-            Panel.SetZIndex(p2C, int.MinValue);
-            canvas1.Children.Add(p2C);
+            Path path = new Path() { Stroke = Brushes.Blue, Fill = pathFill };
+            path.Data = group;
+            Panel.SetZIndex(path, int.MinValue);
+            canvas1.Children.Add(path);
         }
 
         public void DrawRectangles(List<ucDraggableForApps> rectangleUcs)
@@ -1772,10 +1772,10 @@ namespace OverlayingAndClickThroughWindows.UserControls
             GeometryGroup group = new GeometryGroup();
             group.Children.Add(rectangleGeometry);
 
-            Path p2C = new Path() { Stroke = Brushes.Blue, Fill = pathFill };
-            p2C.Data = group;
-            Panel.SetZIndex(p2C, int.MinValue);
-            canvas1.Children.Add(p2C);
+            Path path = new Path() { Stroke = Brushes.Blue, Fill = pathFill };
+            path.Data = group;
+            Panel.SetZIndex(path, int.MinValue);
+            canvas1.Children.Add(path);
         }
 
         public void DrawLineBetweenTwoPoints(Point p1, Point p2)
@@ -1962,9 +1962,9 @@ namespace OverlayingAndClickThroughWindows.UserControls
                 {
                     GC.Collect();
                 }
-                catch (Exception ex3)
+                catch (Exception ex)
                 {
-                    AppCurrentContext.GetInstance().LogError(ex3);
+                    AppCurrentContext.GetInstance().LogError(ex);
                 }
 
                 RedrawLines();
