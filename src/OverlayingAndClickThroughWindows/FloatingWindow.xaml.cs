@@ -1014,8 +1014,8 @@ namespace OverlayingAndClickThroughWindows
                     BitmapSource photo = System.Windows.Clipboard.GetImage();
                     if (photo != null)
                     {
-                        AppClipboardManager armClipboard = new AppClipboardManager();
-                        BitmapImage tmpImage = armClipboard.GetImageFromClipboard();
+                        AppClipboardManager clipboardManager = new AppClipboardManager();
+                        BitmapImage tmpImage = clipboardManager.GetImageFromClipboard();
                         guid = System.Guid.NewGuid().ToString();
                         // An empty type makes this an image control, not counted as a point. It
                         // never hits the point limit, so the result is non-null.
@@ -1513,18 +1513,18 @@ namespace OverlayingAndClickThroughWindows
                 // The Path element is never added to the visual tree. It only wraps the
                 // GeometryGroup that is returned.
                 System.Windows.Shapes.Path path = new System.Windows.Shapes.Path();
-                EllipseGeometry option2 = new EllipseGeometry();
+                EllipseGeometry ellipseGeometry = new EllipseGeometry();
                 Point point0 = GetPointOfThisControl(tmpUcList[0]);
-                option2.Center = point0;
+                ellipseGeometry.Center = point0;
                 Point point1 = GetPointOfThisControl(tmpUcList[1]);
                 Point point2 = GetPointOfThisControl(tmpUcList[2]);
                 // The centre is point 0. RadiusX is the distance to point 1 and RadiusY the
                 // distance to point 2. For example, a centre at (100,100) with (160,100) and
                 // (100,140) gives radii of 60 and 40.
-                option2.RadiusX = tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point1.X, point1.Y);
-                option2.RadiusY = tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point2.X, point2.Y);
+                ellipseGeometry.RadiusX = tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point1.X, point1.Y);
+                ellipseGeometry.RadiusY = tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point2.X, point2.Y);
                 GeometryGroup outerGeometryGroup = new GeometryGroup();
-                outerGeometryGroup.Children.Add(option2);
+                outerGeometryGroup.Children.Add(ellipseGeometry);
                 path.Data = outerGeometryGroup;
                 result = path.Data;
                 return result;
@@ -1535,18 +1535,18 @@ namespace OverlayingAndClickThroughWindows
                 //Rectangle
                 result = null;
                 System.Windows.Shapes.Path path = new System.Windows.Shapes.Path();
-                RectangleGeometry option2 = new RectangleGeometry();
+                RectangleGeometry rectangleGeometry = new RectangleGeometry();
                 Point point0 = GetPointOfThisControl(tmpUcList[0]);
                 Point point1 = GetPointOfThisControl(tmpUcList[1]);
                 Point point2 = GetPointOfThisControl(tmpUcList[2]);
                 // The rectangle is always axis-aligned, with point 0 as its top-left corner. Width
                 // and height are distances, not signed offsets. Point 1 at (50,130) with point 0
                 // at (50,50) still gives a width of 80.
-                option2.Rect = new Rect(point0, new System.Windows.Size(
+                rectangleGeometry.Rect = new Rect(point0, new System.Windows.Size(
                     tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point1.X, point1.Y), 
                     tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point2.X, point2.Y)));
                 GeometryGroup outerGeometryGroup = new GeometryGroup();
-                outerGeometryGroup.Children.Add(option2);
+                outerGeometryGroup.Children.Add(rectangleGeometry);
                 path.Data = outerGeometryGroup;
                 result = path.Data;
                 return result;
@@ -1557,16 +1557,16 @@ namespace OverlayingAndClickThroughWindows
                 //CIRCLE
                 result = null;
                 System.Windows.Shapes.Path path = new System.Windows.Shapes.Path();
-                EllipseGeometry option2 = new EllipseGeometry();
+                EllipseGeometry ellipseGeometry = new EllipseGeometry();
                 Point point0 = GetPointOfThisControl(tmpUcList[0]);
-                option2.Center = point0;
+                ellipseGeometry.Center = point0;
                 Point point1 = GetPointOfThisControl(tmpUcList[1]);
                 // A circle needs only two points: the centre and one point on the rim. Both radii
                 // are the same distance.
-                option2.RadiusX = tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point1.X, point1.Y);
-                option2.RadiusY = tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point1.X, point1.Y);
+                ellipseGeometry.RadiusX = tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point1.X, point1.Y);
+                ellipseGeometry.RadiusY = tools.GetDistanceBetweenTwoPoints(point0.X, point0.Y, point1.X, point1.Y);
                 GeometryGroup outerGeometryGroup = new GeometryGroup();
-                outerGeometryGroup.Children.Add(option2);
+                outerGeometryGroup.Children.Add(ellipseGeometry);
                 path.Data = outerGeometryGroup;
                 result = path.Data;
                 return result;
@@ -1596,11 +1596,11 @@ namespace OverlayingAndClickThroughWindows
                 return null;
             }
 
-            List<PathSegment> tmpList1 = GetAllLineSegmentsBetweenUcDraggablesInThisCanvas(canvas1);
+            List<PathSegment> segments = GetAllLineSegmentsBetweenUcDraggablesInThisCanvas(canvas1);
 
-            foreach (PathSegment tmpPSegment in tmpList1)
+            foreach (PathSegment segment in segments)
             {
-                myPathFigureOnCanvas.Segments.Add(tmpPSegment);
+                myPathFigureOnCanvas.Segments.Add(segment);
             }
 
             PathGeometry pathGeometryOnCanvas = new PathGeometry(new List<PathFigure>() { myPathFigureOnCanvas });
@@ -1891,7 +1891,7 @@ namespace OverlayingAndClickThroughWindows
                     AppPrimaryDefs.ERROR_TYPE_QUESTION, AppDefs.ERROR_GUI_ADDING_A_RECTANGLE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_DETAILS, 
                     AppDefs.ERROR_GUI_ADDING_A_RECTANGLE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_DETAILS,
                     AppDefs.ERROR_GUI_ADDING_A_RECTANGLE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_TEXT);
-                bool resultOfKeepingPoints = false;
+                bool clearExistingPoints = false;
                 List<ucDraggableForApps> tmpUcList = GetListOfUcDraggablesInThisCanvasWhichAreShapes(canvas1);
                 // The question is asked only if shape points already exist.
                 if (tmpUcList.Count != 0)
@@ -1899,8 +1899,7 @@ namespace OverlayingAndClickThroughWindows
                     error.HandleError(true, false);
                     if (error.IsOkOrCancel)
                     {
-                        // Despite the name, true here means the existing points get cleared.
-                        resultOfKeepingPoints = true;
+                        clearExistingPoints = true;
                     }
                     else
                     {
@@ -1908,7 +1907,7 @@ namespace OverlayingAndClickThroughWindows
                     }//else
                 }//if
 
-                if (resultOfKeepingPoints)
+                if (clearExistingPoints)
                 {
                     clearDraggablePointsOnTheCanvas_Click(null, null);
                 }
@@ -1943,14 +1942,14 @@ namespace OverlayingAndClickThroughWindows
                     AppPrimaryDefs.ERROR_TYPE_QUESTION, AppDefs.ERROR_GUI_ADDING_AN_ELLIPSE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_DETAILS,
                     AppDefs.ERROR_GUI_ADDING_AN_ELLIPSE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_DETAILS,
                     AppDefs.ERROR_GUI_ADDING_AN_ELLIPSE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_TEXT);
-                bool resultOfKeepingPoints = false;
+                bool clearExistingPoints = false;
                 List<ucDraggableForApps> tmpUcList = GetListOfUcDraggablesInThisCanvasWhichAreShapes(canvas1);
                 if (tmpUcList.Count != 0)
                 {
                     error.HandleError(true, false);
                     if (error.IsOkOrCancel)
                     {
-                        resultOfKeepingPoints = true;
+                        clearExistingPoints = true;
                     }
                     else
                     {
@@ -1958,7 +1957,7 @@ namespace OverlayingAndClickThroughWindows
                     }//else
                 }//if
 
-                if (resultOfKeepingPoints)
+                if (clearExistingPoints)
                 {
                     clearDraggablePointsOnTheCanvas_Click(null, null);
                 }
@@ -1993,14 +1992,14 @@ namespace OverlayingAndClickThroughWindows
                     AppPrimaryDefs.ERROR_TYPE_QUESTION, AppDefs.ERROR_GUI_ADDING_A_CIRCLE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_DETAILS,
                     AppDefs.ERROR_GUI_ADDING_A_CIRCLE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_DETAILS,
                     AppDefs.ERROR_GUI_ADDING_A_CIRCLE_WIL_REMOVE_ALL_POINTS_FROM_THE_CANVAS_TEXT);
-                bool resultOfKeepingPoints = false;
+                bool clearExistingPoints = false;
                 List<ucDraggableForApps> tmpUcList = GetListOfUcDraggablesInThisCanvasWhichAreShapes(canvas1);
                 if (tmpUcList.Count != 0)
                 {
                     error.HandleError(true, false);
                     if (error.IsOkOrCancel)
                     {
-                        resultOfKeepingPoints = true;
+                        clearExistingPoints = true;
                     }
                     else
                     {
@@ -2008,7 +2007,7 @@ namespace OverlayingAndClickThroughWindows
                     }//else
                 }//if
 
-                if (resultOfKeepingPoints)
+                if (clearExistingPoints)
                 {
                     clearDraggablePointsOnTheCanvas_Click(null, null);
                 }
