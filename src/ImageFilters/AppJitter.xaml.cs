@@ -79,8 +79,7 @@ namespace ImageFilters
 			// ValueChanged can fire while the XAML is still loading, before lblRadius exists.
 			if (this.lblRadius != null)
 			{
-				int iValue = (int)this.sldRadius.Value;
-				this.lblRadius.Content = iValue;
+				this.lblRadius.Content = (int)this.sldRadius.Value;
 
 			}
 		}

@@ -766,7 +766,6 @@ namespace OverlayingAndClickThroughWindows
             try
             {
                 ucDraggableForApps tmpUC = (ucDraggableForApps)source;
-                List<ucDraggableForApps> currentUcs = GetListOfUcDraggablesInThisCanvas(canvas1);
                 List<ucDraggableForApps> ucsToDelete = new List<ucDraggableForApps>();
                 ucsToDelete.Add(tmpUC);
                 DeleteTheseUCDraggables(ucsToDelete);
@@ -1837,8 +1836,6 @@ namespace OverlayingAndClickThroughWindows
             try
             {
                 guid = System.Guid.NewGuid().ToString();
-
-                List<ucDraggableForApps> tmpUcList = GetListOfUcDraggablesInThisCanvasWhichAreShapes(canvas1);
 
                 guid = System.Guid.NewGuid().ToString();
                 // Both ARC points share one guid.

@@ -99,9 +99,7 @@ namespace OverlayingAndClickThroughWindows
                 this.newHandImageFromSettings = "hand1.png";
                 this.newHandImage = "img/index-finger-top-left.png";
 
-                string filePath = AppObjectsAndFunctions.AppPrimaryCurrentContext.GetInstance().WorkingFolder;
-                string fileName = AppObjectsAndFunctions.AppDefs.FILES_APPLICATION_SETTINGS_FILE;
-                string pathWithFileName = System.IO.Path.Combine(filePath, fileName);
+                string pathWithFileName = System.IO.Path.Combine(AppObjectsAndFunctions.AppPrimaryCurrentContext.GetInstance().WorkingFolder, AppObjectsAndFunctions.AppDefs.FILES_APPLICATION_SETTINGS_FILE);
 
                 // Without a settings file the defaults above stay. Each key is parsed in its own
                 // try, so one bad value resets only that value and the others still load.
@@ -116,10 +114,9 @@ namespace OverlayingAndClickThroughWindows
                         {
                             try
                             {
-                                object newPointOpacityObject = properties[AppLocalDefs.APPLICATION_SETTINGS_NEW_POINT_OPACITY];
                                 // Convert.ToInt32 throws on non-numeric text, and the catch then
                                 // restores 100.
-                                this.newPointOpacity = Convert.ToInt32(newPointOpacityObject);
+                                this.newPointOpacity = Convert.ToInt32(properties[AppLocalDefs.APPLICATION_SETTINGS_NEW_POINT_OPACITY]);
                             }
                             catch (Exception ex)
                             {
@@ -132,8 +129,7 @@ namespace OverlayingAndClickThroughWindows
                         {
                             try
                             {
-                                object newHandImageObject = properties[AppLocalDefs.APPLICATION_SETTINGS_NEW_HAND_IMAGE];
-                                this.newHandImageFromSettings = newHandImageObject.ToString();
+                                this.newHandImageFromSettings = properties[AppLocalDefs.APPLICATION_SETTINGS_NEW_HAND_IMAGE].ToString();
 
                                 // "hand1.png" keeps the default path set above. Any other name is
                                 // turned into a path by
@@ -153,11 +149,10 @@ namespace OverlayingAndClickThroughWindows
                         {
                             try
                             {
-                                object showImageAutomaticallyWhenAddingNewShapeObject = properties[AppLocalDefs.APPLICATION_SETTINGS_SHOW_IMAGE_WHEN_ADDING_NEW_SHAPE];
                                 // Convert.ToBoolean accepts "True" or "False" in any letter case.
                                 // Other text throws and falls back to true. If the key is absent,
                                 // the field keeps its default of false.
-                                this.showImageAutomaticallyWhenAddingNewShape = Convert.ToBoolean(showImageAutomaticallyWhenAddingNewShapeObject);
+                                this.showImageAutomaticallyWhenAddingNewShape = Convert.ToBoolean(properties[AppLocalDefs.APPLICATION_SETTINGS_SHOW_IMAGE_WHEN_ADDING_NEW_SHAPE]);
                             }
                             catch (Exception ex)
                             {
@@ -170,11 +165,10 @@ namespace OverlayingAndClickThroughWindows
                         {
                             try
                             {
-                                object angleToRotateByObject = properties[AppLocalDefs.APPLICATION_SETTINGS_ANGLE_TO_ROTATE_BY];
                                 // RotateImageBy lives in the shared AppCurrentContext, so it
                                 // applies to the whole application rather than only this window.
                                 // Text that cannot be converted falls back to 5.
-                                AppCurrentContext.GetInstance().RotateImageBy = Convert.ToInt32(angleToRotateByObject);
+                                AppCurrentContext.GetInstance().RotateImageBy = Convert.ToInt32(properties[AppLocalDefs.APPLICATION_SETTINGS_ANGLE_TO_ROTATE_BY]);
                             }
                             catch (Exception ex)
                             {
@@ -451,11 +445,6 @@ namespace OverlayingAndClickThroughWindows
 
         public void AskMainWindowToRegisterToTheEventsOfThisUcDraggableForApps(AppObjectsAndFunctions.ucDraggableForApps registerToEventsOfThisUC)
         {
-            TabItem selectedTabItem = null;
-            if (tabControl1.SelectedItem != null)
-            {
-                selectedTabItem = tabControl1.SelectedItem as TabItem;
-            }
         }
 
         public void MouseMovedInPictureBox(object mouseMovedInThisUcDraggableForApps)
@@ -1312,7 +1301,6 @@ namespace OverlayingAndClickThroughWindows
                         newlyAddedTabItem = AddNewTab(false, "Define Windows", "img/newWindow.png");
                     
                         tabControl1.SelectedItem = newlyAddedTabItem;
-                        UserControls.ucDefineWindows ucDefineWindow = (UserControls.ucDefineWindows)newlyAddedTabItem.Content;
                         tools.DoEvents(150);
                     }
                     else if (((string)cmbFilePath.SelectedValue).StartsWith(AppObjectsAndFunctions.AppDefs.OVERLAYING_CLICKTHROUGH_WINDOWS_OPEN_A_NEW_OUR_OTHER_APPS_TAB))
